@@ -1,0 +1,84 @@
+using System;
+using System.IO.Ports;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Column = System.Int32;
+using Row = System.Int32;
+
+namespace LogSerial
+{
+    public partial class Form1 : Form
+    {
+        /// <summary>
+        /// Shared by both buttons, so only one record or play session is handled at a time.
+        /// </summary>
+        private Logger m_pLogger;
+
+        public Form1()
+        {
+            InitializeComponent();
+
+            m_pLogger = new Logger();
+            EnableSelection();
+        }
+
+        /// <summary>
+        /// File controls are enabled only when a mode is chosen. Start and Stop mirror whether the
+        /// logger thread reports Running.
+        /// </summary>
+        void EnableSelection()
+        {
+            textBoxPathName.Enabled = (radioButtonRecord.Checked || radioButtonPlay.Checked);
+            buttonFileName.Enabled = (radioButtonRecord.Checked || radioButtonPlay.Checked);
+            buttonStart.Enabled = (!m_pLogger.Started());
+            buttonStop.Enabled = (m_pLogger.Started());
+
+        }
+
+        private void buttonStart_Click(object sender, EventArgs e)
+        {
+            // The loop keeps the last name GetPortNames returns, so only that port is used. With
+            // no ports the name stays empty and the error path runs.
+            String InputName = "";
+            foreach (String Name in System.IO.Ports.SerialPort.GetPortNames())
+            {
+                InputName = Name;
+            }
+            if (!string.IsNullOrEmpty(InputName))
+            {
+                // Any state other than Record checked, including neither radio button checked,
+                // starts in Play mode.
+                bool bFuncCall = m_pLogger.Start(InputName, textBoxPathName.Text, radioButtonRecord.Checked ? Logger.Mode.ModeRecord : Logger.Mode.ModePlay, checkBoxRepeat.Checked);
+                if (bFuncCall == false)
+                {
+                    StatusInformation.Text = "Started Process Failed";
+                }
+                else
+                {
+                    StatusInformation.Text = "Start Capturing LPEBLOG";
+                    EnableSelection();
+                }
+            }
+            else
+            {
+                StatusInformation.Text = "PortNameisWrong";
+                StatusInformation.ForeColor = Color.Red;
+            }
+        }
+
+        private void buttonStop_Click(object sender, EventArgs e)
+        {
+            m_pLogger.Stop();
+            EnableSelection();
+        }
+
+        private void buttonExit_Click(object sender, EventArgs e)
+        {
+            // Stopping first ends the worker thread and releases the port and file before the form
+            // goes away.
+            m_pLogger.Stop();
+            Dispose();
+        }
+    }
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Threading;
+using System.IO;
+using System.IO.Ports;
+
+namespace LogSerial
+{
+    /// <summary>
+    /// A record is 5 bytes: a 4-byte little-endian millisecond offset from the first received byte,
+    /// then the data byte.
+    /// </summary>
+    class Logger : IDisposable
+    {
+        /// <summary>
+        /// These are static, so they are shared by every Logger instance and thread.
+        /// </summary>
+        private static bool m_bRepeat = false;
+        private static bool m_bHaveFirstTimetamp = false;
+        private static UInt32 m_dwFirstTimestamp = 0;
+
+        private SerialPort m_SerialPort = null;
+        private Stream m_logStream = null;
+
+        private Thread m_pLoggerThread = null;
+
+        public Logger()
+        { }
+
+        public enum Mode
+        {
+            ModeRecord,
+            ModePlay,
+        };
+
+        public bool Started()
+        {
+            // A thread that is sleeping, blocked or stopped reports false here.
+            return (m_pLoggerThread != null && m_pLoggerThread.ThreadState == ThreadState.Running) ? true : false;
+        }
+
+        public bool Start(string sPortName, string sPathName, Mode mode, bool bRepeat)
+        {
+            if (mode == Mode.ModeRecord)
+            {
+                // The port is opened only for recording.
+                m_SerialPort = new System.IO.Ports.SerialPort(sPortName, 456000);
+                m_SerialPort.Open();
+            }
+
+            // Record truncates or creates the file. Play needs an existing file, or the
+            // constructor throws.
+            m_logStream = new FileStream(sPathName, (mode == Mode.ModeRecord) ? FileMode.Create : FileMode.Open);
+
+            m_bRepeat = bRepeat;
+
+            // The workers are static, so the instance is passed as the thread argument.
+            m_pLoggerThread = new Thread(new ParameterizedThreadStart((mode == Mode.ModeRecord) ? (ParameterizedThreadStart)recordSerial : playSerial));
+            m_pLoggerThread.Start(this);
+
+            return true;
+        }
+
+        public bool Stop()
+        {
+            // The thread is stopped before the port and file close, so it is not left using them
+            // mid-close.
+            stopThread();
+            closeSerialPort();
+            closeLogFile();
+            return true;
+        }
+
+        private void closeSerialPort()
+        {
+            if (m_SerialPort != null && m_SerialPort.IsOpen)
+            {
+                m_SerialPort.Close();
+            }
+            m_SerialPort = null;
+        }
+
+        private void closeLogFile()
+        {
+            if (m_logStream != null)
+            {
+                m_logStream.Close();
+                m_logStream = null;
+            }
+        }
+
+        private void stopThread()
+        {
+            if (m_pLoggerThread != null)
+            {
+                m_pLoggerThread.Abort();
+                m_pLoggerThread = null;
+            }
+        }
+
+        private static void recordSerial(Object data)
+        {
+            if (data != null)
+            {
+                byte[] buffer = { 0, 0, 0, 0, 0 };
+                // Resetting this makes the first byte of each session get offset 0.
+                m_bHaveFirstTimetamp = false;
+                int temp = ((Logger)data).m_SerialPort.ReadByte();
+                UInt32 localdwTimestamp = Module1.GetTickCount();
+                // A negative value from ReadByte ends the recording.
+                if (temp >= 0)
+                {
+                    do
+                    {
+                        UInt32 dwTimestamp = normalize(localdwTimestamp);
+                        // For example, 0x41 arriving 1234 ms after the first byte is written as D2
+                        // 04 00 00 41.
+                        buffer[0] = (byte)dwTimestamp;
+                        buffer[1] = (byte)(dwTimestamp >> 8);
+                        buffer[2] = (byte)(dwTimestamp >> 16);
+                        buffer[3] = (byte)(dwTimestamp >> 24);
+                        buffer[4] = (byte)temp;
+                        ((Logger)data).m_logStream.Write(buffer, 0, 5);
+                        temp = ((Logger)data).m_SerialPort.ReadByte();
+                        localdwTimestamp = Module1.GetTickCount();
+                    } while (temp >= 0);
+                }
+            }
+        }
+
+        private static void playSerial(Object data)
+        {
+            if (data != null)
+            {
+                byte[] buffer = { 0, 0, 0, 0, 0 };
+                do
+                {
+                    ((Logger)data).m_logStream.Seek(0, SeekOrigin.Begin);
+                    UInt32 tickCount = Module1.GetTickCount();
+                    if (((Logger)data).m_logStream.Read(buffer, 0, 5) == 5)
+                    {
+                        do
+                        {
+                            // This gives offset + start - now. For example, offset 1500, start
+                            // 10000 and now 10200 give a 1300 ms wait.
+                            UInt32 dwTimestamp = ((((UInt32)buffer[3] << 8 | buffer[2]) << 8 | buffer[1]) << 8 | buffer[0]) - Module1.GetTickCount();
+                            int nextEventRelativeEvent = (int)(dwTimestamp + tickCount);
+                            // Waits under 5 ms are skipped. A late byte wraps to a negative int
+                            // and is sent at once.
+                            if (nextEventRelativeEvent >= 5)
+                            {
+                                Module1.Sleep((UInt32)nextEventRelativeEvent);
+                            }
+                            ((Logger)data).m_SerialPort.Write(buffer, 4, 1);
+                        } while (((Logger)data).m_logStream.Read(buffer, 0, 5) == 5);
+                    }
+                } while (m_bRepeat);
+            }
+        }
+
+        private static UInt32 normalize(UInt32 dwTimestamp)
+        {
+            if (!m_bHaveFirstTimetamp)
+            {
+                m_dwFirstTimestamp = dwTimestamp;
+                m_bHaveFirstTimetamp = true;
+            }
+            // Unsigned subtraction keeps the offset right across a GetTickCount wrap.
+            return dwTimestamp - m_dwFirstTimestamp;
+        }
+
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}
