@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -43,6 +45,36 @@ namespace LogSerial.Tests
             Assert.False(Find<Button>("buttonFileName").Enabled);
             Click("buttonExit");
             Assert.True(m_Form.IsDisposed);
+        }
+
+        [Fact]
+        public void RecordWritesEachReceivedByteWithItsOffset()
+        {
+            string path = Path.GetTempFileName();
+            Find<RadioButton>("radioButtonRecord").Checked = true;
+            Find<TextBox>("textBoxPathName").Text = path;
+            Click("buttonStart");
+            Assert.Equal("Start Capturing LPEBLOG", Find<Label>("StatusInformation").Text);
+            Assert.False(Find<Button>("buttonStart").Enabled);
+            Assert.True(Find<Button>("buttonStop").Enabled);
+            using (FileStream peer = new FileStream(Environment.GetEnvironmentVariable("SERIAL_PEER"), FileMode.Open))
+            {
+                peer.WriteByte(0x41);
+                peer.Flush();
+                Thread.Sleep(300);
+                peer.WriteByte(0x42);
+                peer.Flush();
+                Thread.Sleep(300);
+            }
+            Click("buttonStop");
+            Assert.True(Find<Button>("buttonStart").Enabled);
+            byte[] log = File.ReadAllBytes(path);
+            File.Delete(path);
+            Assert.Equal(10, log.Length);
+            Assert.Equal(0u, BitConverter.ToUInt32(log, 0));
+            Assert.Equal(0x41, log[4]);
+            Assert.InRange(BitConverter.ToUInt32(log, 5), 250u, 3000u);
+            Assert.Equal(0x42, log[9]);
         }
     }
 }
