@@ -48,10 +48,19 @@ namespace LogSerial.Tests
         }
 
         [Fact]
+        public void ChoosingAModeEnablesTheFileControls()
+        {
+            Find<RadioButton>("radioButtonPlay").Checked = true;
+            Assert.True(Find<TextBox>("textBoxPathName").Enabled);
+            Assert.True(Find<Button>("buttonFileName").Enabled);
+        }
+
+        [Fact]
         public void RecordWritesEachReceivedByteWithItsOffset()
         {
             string path = Path.GetTempFileName();
             Find<RadioButton>("radioButtonRecord").Checked = true;
+            Assert.True(Find<TextBox>("textBoxPathName").Enabled);
             Find<TextBox>("textBoxPathName").Text = path;
             Click("buttonStart");
             Assert.Equal("Start Capturing LPEBLOG", Find<Label>("StatusInformation").Text);

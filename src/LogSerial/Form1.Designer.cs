@@ -21,6 +21,7 @@ namespace LogSerial
             this.radioButtonRecord.Name = "radioButtonRecord";
             this.radioButtonRecord.Size = new System.Drawing.Size(75, 20);
             this.radioButtonRecord.Text = "Record";
+            this.radioButtonRecord.CheckedChanged += new System.EventHandler(this.radioButtonMode_CheckedChanged);
             // 
             // radioButtonPlay
             // 
@@ -28,6 +29,7 @@ namespace LogSerial
             this.radioButtonPlay.Name = "radioButtonPlay";
             this.radioButtonPlay.Size = new System.Drawing.Size(75, 20);
             this.radioButtonPlay.Text = "Play";
+            this.radioButtonPlay.CheckedChanged += new System.EventHandler(this.radioButtonMode_CheckedChanged);
             // 
             // checkBoxRepeat
             // 
@@ -48,6 +50,7 @@ namespace LogSerial
             this.buttonFileName.Name = "buttonFileName";
             this.buttonFileName.Size = new System.Drawing.Size(30, 23);
             this.buttonFileName.Text = "...";
+            this.buttonFileName.Click += new System.EventHandler(this.buttonFileName_Click);
             // 
             // buttonStart
             // 

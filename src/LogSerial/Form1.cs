@@ -36,6 +36,23 @@ namespace LogSerial
 
         }
 
+        private void radioButtonMode_CheckedChanged(object sender, EventArgs e)
+        {
+            EnableSelection();
+        }
+
+        private void buttonFileName_Click(object sender, EventArgs e)
+        {
+            // Record creates the file, so it asks where to save; Play needs an existing file.
+            using (FileDialog dialog = radioButtonRecord.Checked ? (FileDialog)new SaveFileDialog() : new OpenFileDialog())
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    textBoxPathName.Text = dialog.FileName;
+                }
+            }
+        }
+
         private void buttonStart_Click(object sender, EventArgs e)
         {
             // The loop keeps the last name GetPortNames returns, so only that port is used. With
