@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -84,6 +86,37 @@ namespace LogSerial.Tests
             Assert.Equal(0x41, log[4]);
             Assert.InRange(BitConverter.ToUInt32(log, 5), 250u, 3000u);
             Assert.Equal(0x42, log[9]);
+        }
+
+        [Fact]
+        public void PlaySendsEachByteAtItsOffsetAgainAndAgainUntilStop()
+        {
+            string path = Path.GetTempFileName();
+            // 'A' at offset 0, then 'B' at offset 300 ms.
+            File.WriteAllBytes(path, new byte[] { 0, 0, 0, 0, 0x41, 0x2C, 0x01, 0, 0, 0x42 });
+            Find<RadioButton>("radioButtonPlay").Checked = true;
+            Find<CheckBox>("checkBoxRepeat").Checked = true;
+            Find<TextBox>("textBoxPathName").Text = path;
+            FileStream peer = new FileStream(Environment.GetEnvironmentVariable("SERIAL_PEER"), FileMode.Open);
+            BlockingCollection<int> received = new BlockingCollection<int>();
+            new Thread(() => { int b; while ((b = peer.ReadByte()) >= 0) received.Add(b); }) { IsBackground = true }.Start();
+            Click("buttonStart");
+            Stopwatch watch = Stopwatch.StartNew();
+            int[] bytes = new int[5];
+            long[] times = new long[5];
+            for (int i = 0; i < 5; i++)
+            {
+                Assert.True(received.TryTake(out bytes[i], 5000));
+                times[i] = watch.ElapsedMilliseconds;
+            }
+            // Stop comes while the third 'B' waits for its offset: it never arrives.
+            Click("buttonStop");
+            Assert.Equal(new[] { 0x41, 0x42, 0x41, 0x42, 0x41 }, bytes);
+            Assert.InRange(times[1] - times[0], 250, 3000);
+            Assert.InRange(times[3] - times[2], 250, 3000);
+            Assert.False(received.TryTake(out bytes[0], 1000));
+            Assert.True(Find<Button>("buttonStart").Enabled);
+            File.Delete(path);
         }
     }
 }

@@ -40,12 +40,9 @@ namespace LogSerial
 
         public bool Start(string sPortName, string sPathName, Mode mode, bool bRepeat)
         {
-            if (mode == Mode.ModeRecord)
-            {
-                // The port is opened only for recording.
-                m_SerialPort = new System.IO.Ports.SerialPort(sPortName, 456000);
-                m_SerialPort.Open();
-            }
+            // The port is opened in both modes: Record reads from it and Play writes to it.
+            m_SerialPort = new System.IO.Ports.SerialPort(sPortName, 456000);
+            m_SerialPort.Open();
 
             // Record truncates or creates the file. Play needs an existing file, or the
             // constructor throws.
