@@ -63,6 +63,9 @@ namespace LogSerial.Tests
             string path = Path.GetTempFileName();
             Find<RadioButton>("radioButtonRecord").Checked = true;
             Assert.True(Find<TextBox>("textBoxPathName").Enabled);
+            Find<TextBox>("textBoxPathName").Text = path + "/none";
+            Click("buttonStart");
+            Assert.Equal("Started Process Failed", Find<Label>("StatusInformation").Text);
             Find<TextBox>("textBoxPathName").Text = path;
             Click("buttonStart");
             Assert.Equal("Start Capturing LPEBLOG", Find<Label>("StatusInformation").Text);
@@ -116,6 +119,29 @@ namespace LogSerial.Tests
             Assert.InRange(times[3] - times[2], 250, 3000);
             Assert.False(received.TryTake(out bytes[0], 1000));
             Assert.True(Find<Button>("buttonStart").Enabled);
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void RecordAfterAnEndedPlayAndClosingTheWindowKeepsWhatArrived()
+        {
+            string path = Path.GetTempFileName();
+            // Playing the empty log ends at once, holding the file until the next Start.
+            Find<RadioButton>("radioButtonPlay").Checked = true;
+            Find<TextBox>("textBoxPathName").Text = path;
+            Click("buttonStart");
+            Thread.Sleep(300);
+            Find<RadioButton>("radioButtonRecord").Checked = true;
+            Click("buttonStart");
+            Assert.Equal("Start Capturing LPEBLOG", Find<Label>("StatusInformation").Text);
+            using (FileStream peer = new FileStream(Environment.GetEnvironmentVariable("SERIAL_PEER"), FileMode.Open))
+            {
+                peer.WriteByte(0x41);
+                peer.Flush();
+                Thread.Sleep(300);
+            }
+            m_Form.Close();
+            Assert.Equal(new byte[] { 0, 0, 0, 0, 0x41 }, File.ReadAllBytes(path));
             File.Delete(path);
         }
     }

@@ -96,6 +96,7 @@ namespace LogSerial
             this.Controls.Add(this.StatusInformation);
             this.Name = "Form1";
             this.Text = "LogSerial";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

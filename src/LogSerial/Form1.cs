@@ -25,7 +25,7 @@ namespace LogSerial
 
         /// <summary>
         /// File controls are enabled only when a mode is chosen. Start and Stop mirror whether the
-        /// logger thread reports Running.
+        /// logger thread is alive.
         /// </summary>
         void EnableSelection()
         {
@@ -96,6 +96,12 @@ namespace LogSerial
             // goes away.
             m_pLogger.Stop();
             Dispose();
+        }
+
+        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // The close box ends the session as Exit does, so the file is complete.
+            m_pLogger.Stop();
         }
     }
 }

@@ -34,24 +34,38 @@ namespace LogSerial
 
         public bool Started()
         {
-            // A thread that is sleeping, blocked or stopped reports false here.
-            return (m_pLoggerThread != null && m_pLoggerThread.ThreadState == ThreadState.Running) ? true : false;
+            // A thread that is sleeping or blocked reports true here; one that has ended, false.
+            return (m_pLoggerThread != null && m_pLoggerThread.IsAlive) ? true : false;
         }
 
         public bool Start(string sPortName, string sPathName, Mode mode, bool bRepeat)
         {
+            // A session that ended by itself still holds its port and file until they are released.
+            Stop();
+
             // The port is opened in both modes: Record reads from it and Play writes to it.
             m_SerialPort = new System.IO.Ports.SerialPort(sPortName, 456000);
-            m_SerialPort.Open();
+            try
+            {
+                m_SerialPort.Open();
 
-            // Record truncates or creates the file. Play needs an existing file, or the
-            // constructor throws.
-            m_logStream = new FileStream(sPathName, (mode == Mode.ModeRecord) ? FileMode.Create : FileMode.Open);
+                // Record truncates or creates the file. Play needs an existing file, or the
+                // constructor throws.
+                m_logStream = new FileStream(sPathName, (mode == Mode.ModeRecord) ? FileMode.Create : FileMode.Open);
+            }
+            catch (Exception)
+            {
+                // Nothing is left open when the port or the file cannot be opened.
+                closeSerialPort();
+                return false;
+            }
 
             m_bRepeat = bRepeat;
 
             // The workers are static, so the instance is passed as the thread argument.
             m_pLoggerThread = new Thread(new ParameterizedThreadStart((mode == Mode.ModeRecord) ? (ParameterizedThreadStart)recordSerial : playSerial));
+            // A worker that Abort cannot reach (blocked in a read) does not keep the program alive.
+            m_pLoggerThread.IsBackground = true;
             m_pLoggerThread.Start(this);
 
             return true;
