@@ -15,7 +15,7 @@ namespace LogSerial
         /// These are static, so they are shared by every Logger instance and thread.
         /// </summary>
         private static bool m_bRepeat = false;
-        private static bool m_bHaveFirstTimetamp = false;
+        private static bool m_bHaveFirstTimestamp = false;
         private static UInt32 m_dwFirstTimestamp = 0;
 
         private SerialPort m_SerialPort = null;
@@ -114,7 +114,7 @@ namespace LogSerial
             {
                 byte[] buffer = { 0, 0, 0, 0, 0 };
                 // Resetting this makes the first byte of each session get offset 0.
-                m_bHaveFirstTimetamp = false;
+                m_bHaveFirstTimestamp = false;
                 int temp = ((Logger)data).m_SerialPort.ReadByte();
                 UInt32 localdwTimestamp = Module1.GetTickCount();
                 // A negative value from ReadByte ends the recording.
@@ -170,10 +170,10 @@ namespace LogSerial
 
         private static UInt32 normalize(UInt32 dwTimestamp)
         {
-            if (!m_bHaveFirstTimetamp)
+            if (!m_bHaveFirstTimestamp)
             {
                 m_dwFirstTimestamp = dwTimestamp;
-                m_bHaveFirstTimetamp = true;
+                m_bHaveFirstTimestamp = true;
             }
             // Unsigned subtraction keeps the offset right across a GetTickCount wrap.
             return dwTimestamp - m_dwFirstTimestamp;
