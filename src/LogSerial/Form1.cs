@@ -3,9 +3,6 @@ using System.IO.Ports;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Column = System.Int32;
-using Row = System.Int32;
-
 namespace LogSerial
 {
     public partial class Form1 : Form
