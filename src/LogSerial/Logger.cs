@@ -35,7 +35,7 @@ namespace LogSerial
         public bool Started()
         {
             // A thread that is sleeping or blocked reports true here; one that has ended, false.
-            return (m_pLoggerThread != null && m_pLoggerThread.IsAlive) ? true : false;
+            return (m_pLoggerThread != null && m_pLoggerThread.IsAlive);
         }
 
         public bool Start(string sPortName, string sPathName, Mode mode, bool bRepeat)
@@ -63,7 +63,7 @@ namespace LogSerial
             m_bRepeat = bRepeat;
 
             // The workers are static, so the instance is passed as the thread argument.
-            m_pLoggerThread = new Thread(new ParameterizedThreadStart((mode == Mode.ModeRecord) ? (ParameterizedThreadStart)recordSerial : playSerial));
+            m_pLoggerThread = new Thread((mode == Mode.ModeRecord) ? (ParameterizedThreadStart)recordSerial : playSerial);
             // A worker that Abort cannot reach (blocked in a read) does not keep the program alive.
             m_pLoggerThread.IsBackground = true;
             m_pLoggerThread.Start(this);
@@ -179,7 +179,7 @@ namespace LogSerial
             return dwTimestamp - m_dwFirstTimestamp;
         }
 
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected virtual void Dispose(bool disposing)
         {
         }
 
