@@ -14,7 +14,7 @@ internal class Module1
 
 		SuppressUnmanagedCodeSecurity
 	]
-    internal static extern void Sleep(uint p0);
+    internal static extern void Sleep(uint dwMilliseconds);
 
 
     [

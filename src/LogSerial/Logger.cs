@@ -115,10 +115,10 @@ namespace LogSerial
                 byte[] buffer = { 0, 0, 0, 0, 0 };
                 // Resetting this makes the first byte of each session get offset 0.
                 m_bHaveFirstTimestamp = false;
-                int temp = ((Logger)data).m_SerialPort.ReadByte();
+                int nByte = ((Logger)data).m_SerialPort.ReadByte();
                 UInt32 localdwTimestamp = Module1.GetTickCount();
                 // A negative value from ReadByte ends the recording.
-                if (temp >= 0)
+                if (nByte >= 0)
                 {
                     do
                     {
@@ -129,11 +129,11 @@ namespace LogSerial
                         buffer[1] = (byte)(dwTimestamp >> 8);
                         buffer[2] = (byte)(dwTimestamp >> 16);
                         buffer[3] = (byte)(dwTimestamp >> 24);
-                        buffer[4] = (byte)temp;
+                        buffer[4] = (byte)nByte;
                         ((Logger)data).m_logStream.Write(buffer, 0, 5);
-                        temp = ((Logger)data).m_SerialPort.ReadByte();
+                        nByte = ((Logger)data).m_SerialPort.ReadByte();
                         localdwTimestamp = Module1.GetTickCount();
-                    } while (temp >= 0);
+                    } while (nByte >= 0);
                 }
             }
         }
@@ -154,12 +154,12 @@ namespace LogSerial
                             // This gives offset + start - now. For example, offset 1500, start
                             // 10000 and now 10200 give a 1300 ms wait.
                             UInt32 dwTimestamp = ((((UInt32)buffer[3] << 8 | buffer[2]) << 8 | buffer[1]) << 8 | buffer[0]) - Module1.GetTickCount();
-                            int nextEventRelativeEvent = (int)(dwTimestamp + tickCount);
+                            int nWait = (int)(dwTimestamp + tickCount);
                             // Waits under 5 ms are skipped. A late byte wraps to a negative int
                             // and is sent at once.
-                            if (nextEventRelativeEvent >= 5)
+                            if (nWait >= 5)
                             {
-                                Module1.Sleep((UInt32)nextEventRelativeEvent);
+                                Module1.Sleep((UInt32)nWait);
                             }
                             ((Logger)data).m_SerialPort.Write(buffer, 4, 1);
                         } while (((Logger)data).m_logStream.Read(buffer, 0, 5) == 5);
