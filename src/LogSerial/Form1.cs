@@ -63,8 +63,8 @@ namespace LogSerial
             {
                 // Any state other than Record checked, including neither radio button checked,
                 // starts in Play mode.
-                bool bFuncCall = m_pLogger.Start(InputName, textBoxPathName.Text, radioButtonRecord.Checked ? Logger.Mode.ModeRecord : Logger.Mode.ModePlay, checkBoxRepeat.Checked);
-                if (bFuncCall == false)
+                bool bStarted = m_pLogger.Start(InputName, textBoxPathName.Text, radioButtonRecord.Checked ? Logger.Mode.ModeRecord : Logger.Mode.ModePlay, checkBoxRepeat.Checked);
+                if (bStarted == false)
                 {
                     StatusInformation.Text = "Started Process Failed";
                 }
